@@ -1,0 +1,38 @@
+using UnityEngine;
+using UnityEngine.UI;
+public class LevelSelectionScriptScroll : MonoBehaviour
+{
+
+
+    // Use this for initialization
+    void Start()
+    {
+        Time.timeScale = 1f;
+        int totalLevelsUnlocked = PlayerPrefs.GetInt("totalLevels", 1);
+
+    }
+
+    /// <summary>
+    /// Same zero-based to one-based mapping as LevelSelectionScript, but this continues to
+    /// environment selection instead of vehicle selection.
+    /// </summary>
+    public void LevelButtonClicked(int level)
+    {
+        GameObject.Find("buttonclick").GetComponent<AudioSource>().Play();
+        PlayerPrefs.SetInt("CurrentLevel", level + 1);
+        GameObject.Find("Loading").GetComponent<Image>().enabled = true;
+        Application.LoadLevel("Environment Selection");
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    public void BackButtonClicked()
+    {
+        GameObject.Find("buttonclick").GetComponent<AudioSource>().Play();
+        Application.LoadLevel("MainMenu");
+    }
+}

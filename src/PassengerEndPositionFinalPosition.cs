@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class PassengerEndPositionFinalPosition : MonoBehaviour {
+
+    // Use this for initialization
+    void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+    private void OnTriggerEnter(Collider other)
+    {
+        if (other.GetComponent<Collider>().tag.Equals("passengers"))
+        {
+            FinalPositionScript.PassengerCount += 1;
+            other.gameObject.SetActive(false);
+
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class RotateScript : MonoBehaviour {
+    public int speed;
+
+    // Use this for initialization
+    void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        transform.Rotate(new Vector3(0, speed, 0) * Time.deltaTime);
+	}
+}
