@@ -34,7 +34,7 @@ public class MainMenuScriptNew : MonoBehaviour {
         // ModeSelection 0 marks free mode. PlayButtonClicked stores 1 for level mode.
         PlayerPrefs.SetInt("ModeSelection", 0);
         FindObjectOfType<GoogleMobileAdsDemoScript>().ShowInterstitial();
-        Application.LoadLevel("Evnironment Selection");
+        Application.LoadLevel("Environment Selection");
 
     }
 
