@@ -148,10 +148,10 @@ public class MenuTests : Play
         Assert.Equal((-1, -1), (Int("totalLevels"), Int("InAppDone")));
 
         Purchaser purchaser = Script<Purchaser>();
-        purchaser.ProcessPurchase(new PurchaseEventArgs(new Product(Purchaser.kProductIDConsumable, ProductType.Consumable)));
+        purchaser.ProcessPurchase(new PurchaseEventArgs(new Product(Purchaser.kProductIDConsumable)));
         Assert.Equal(-1, Int("totalLevels"));
 
-        purchaser.ProcessPurchase(new PurchaseEventArgs(new Product(Purchaser.kProductIDNonConsumable, ProductType.NonConsumable)));
+        purchaser.ProcessPurchase(new PurchaseEventArgs(new Product(Purchaser.kProductIDNonConsumable)));
         Assert.Equal((10, 1), (Int("totalLevels"), Int("InAppDone")));
         Then("load LevelSelection");
         Assert.DoesNotContain(Enumerable.Range(1, 10), i => Shown("Lock" + i));

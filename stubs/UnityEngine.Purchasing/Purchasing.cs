@@ -15,14 +15,13 @@ namespace UnityEngine.Purchasing
     public class ProductDefinition
     {
         public string id, storeSpecificId;
-        public ProductType type;
     }
 
     public class Product
     {
-        public Product(string id, ProductType type)
+        public Product(string id)
         {
-            definition = new ProductDefinition { id = id, storeSpecificId = id, type = type };
+            definition = new ProductDefinition { id = id, storeSpecificId = id };
         }
 
         public ProductDefinition definition { get; }
@@ -58,7 +57,7 @@ namespace UnityEngine.Purchasing
     {
         internal readonly ProductCollection products = new ProductCollection();
         public static ConfigurationBuilder Instance(IPurchasingModule module) => new ConfigurationBuilder();
-        public void AddProduct(string id, ProductType type) => products.all.Add(new Product(id, type));
+        public void AddProduct(string id, ProductType type) => products.all.Add(new Product(id));
         public void AddProduct(string id, ProductType type, IDs storeIDs) => AddProduct(id, type);
     }
 
