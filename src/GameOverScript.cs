@@ -9,6 +9,7 @@ public class GameOverScript : MonoBehaviour
 {
     public Text cashText;
     public int[] levelFailPrice;
+    int FuelAdded;
 
     // Use this for initialization
     void Start()
@@ -20,15 +21,15 @@ public class GameOverScript : MonoBehaviour
             levelFailPrice[i] = 0;
         }
        
-        // GetFuelText must run before GetDistanceText, which reads the updated FuelUsed total.
+        // GetFuelText must run before GetDistanceText, which reads the fuel this fail added.
         GetLevelFailPrice();
         GetFuelText();
         GetDistanceText();
     }
     void GetDistanceText()
     {
-        int FuelUsed = PlayerPrefs.GetInt("FuelUsed");
-        // Distance added is twenty times the whole FuelUsed total, e.g. a total of 7 adds 140.
+        int FuelUsed = FuelAdded;
+        // Distance added is twenty times the fuel this fail added, e.g. 7 adds 140.
         int DistanceUsed = FuelUsed * 20;
         int DistanceCoverd = PlayerPrefs.GetInt("DistanceCoverd");
         DistanceCoverd = DistanceCoverd + DistanceUsed;
@@ -39,7 +40,7 @@ public class GameOverScript : MonoBehaviour
     {
         // The int overload of Random.Range excludes the upper bound, so each fail adds 1 to 19.
         int FuelUsed = Random.Range(1, 20);
-        int FuelAdded = FuelUsed;
+        FuelAdded = FuelUsed;
         int FuelCount = PlayerPrefs.GetInt("FuelUsed");
         FuelCount = FuelCount + FuelAdded;
         PlayerPrefs.SetInt("FuelUsed", FuelCount);

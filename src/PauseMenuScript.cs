@@ -30,7 +30,7 @@ public class PauseMenuScript : MonoBehaviour {
             steeringchecked.SetActive(false);
             tiltchecked.SetActive(true);
         }
-        PlayerPrefs.SetInt("Controls", 1);
+        PlayerPrefs.SetInt("Controls", PlayerPrefs.GetInt("Controls", 1));
         busNo = PlayerPrefs.GetInt("SelectedBus", 1);
         isGamePaused = false;
 	}

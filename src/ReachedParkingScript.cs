@@ -99,7 +99,7 @@ public class ReachedParkingScript : MonoBehaviour {
         MainCamera.SetActive(true);
         barfill.fillAmount = 0;
         isStopBus = false;
-        barfill.transform.localScale = new Vector3(0,1,1);
+        barfill.transform.localScale = new Vector3(1,1,1);
         isInDestination = false;
         Destroy(ParkingArea);
     }

@@ -93,7 +93,7 @@ public class LevelTests : Play
         Assert.Equal(fuel, Int("FuelUsed"));
 
         Then("click GameplayScript.ShowGameOver");
-        Assert.Equal(fuel * 20 + Int("FuelUsed") * 20, Int("DistanceCoverd"));
+        Assert.Equal(Int("FuelUsed") * 20, Int("DistanceCoverd"));
         Then("click GameOverScript.Home");
         Assert.Equal("MainMenu", Scene);
     }
@@ -128,6 +128,7 @@ public class LevelTests : Play
         PlayerPrefs.SetInt("Controls", 3);
         Then("load Level1", "click PauseMenuScript.PauseButtonClicked");
         Assert.True(Shown("TiltChecked") && !Shown("ButtonsChecked") && !Shown("SteeringChecked"));
+        Assert.Equal(3, Int("Controls"));
 
         Then("click PauseMenuScript.SteeringOptionClicked");
         Assert.Equal(2, Int("Controls"));
