@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine;
-using UnityEngine;
 
 public class ScreenShotScript : MonoBehaviour
 {
