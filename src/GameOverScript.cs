@@ -28,9 +28,8 @@ public class GameOverScript : MonoBehaviour
     }
     void GetDistanceText()
     {
-        int FuelUsed = FuelAdded;
         // Distance added is twenty times the fuel this fail added, e.g. 7 adds 140.
-        int DistanceUsed = FuelUsed * 20;
+        int DistanceUsed = FuelAdded * 20;
         int DistanceCoverd = PlayerPrefs.GetInt("DistanceCoverd");
         DistanceCoverd = DistanceCoverd + DistanceUsed;
         PlayerPrefs.SetInt("DistanceCoverd", DistanceCoverd);
@@ -39,8 +38,7 @@ public class GameOverScript : MonoBehaviour
     void GetFuelText()
     {
         // The int overload of Random.Range excludes the upper bound, so each fail adds 1 to 19.
-        int FuelUsed = Random.Range(1, 20);
-        FuelAdded = FuelUsed;
+        FuelAdded = Random.Range(1, 20);
         int FuelCount = PlayerPrefs.GetInt("FuelUsed");
         FuelCount = FuelCount + FuelAdded;
         PlayerPrefs.SetInt("FuelUsed", FuelCount);

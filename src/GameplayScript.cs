@@ -21,7 +21,7 @@ public class GameplayScript : MonoBehaviour
     void Awake()
     {
     	// Loaded in Awake so the environment exists before any Start runs.
-    	GameObject prefab = Instantiate(Resources.Load("Farming_Environment", typeof(GameObject))) as GameObject;
+    	Instantiate(Resources.Load("Farming_Environment", typeof(GameObject)));
     }
     void Start()
     {

@@ -158,8 +158,7 @@ public class ParkingPositionScript : MonoBehaviour {
         ParkingCamera.SetActive(false);
         SteamSpray.SetActive(false);
         objectivedialouge.SetActive(true);
-        Text x = objectivetext.GetComponent<Text>();
-        x.text = "Transport Wheat \n to Godown";
+        objectivetext.GetComponent<Text>().text = "Transport Wheat \n to Godown";
         leveltext.SetActive(false);
         truck.GetComponent<Rigidbody>().isKinematic=false;
         backtrailor1freezepos.GetComponent<Rigidbody>().isKinematic = false;
