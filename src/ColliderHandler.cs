@@ -17,7 +17,7 @@ public class ColliderHandler : MonoBehaviour {
     /// </summary>
     public void OnTriggerEnter(Collider other)
     {
-       if( other.GetComponent<Collider>().tag.Equals ("Player")){
+       if( other.tag.Equals ("Player")){
             FindObjectOfType<GameplayScript>().ShowGameOver();
         }
     }

@@ -99,7 +99,7 @@ public class FinalPositionScript : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        if (other.GetComponent<Collider>().tag.Equals("Player"))
+        if (other.tag.Equals("Player"))
         {
             isInParkingPosition = true;
             parkingImage.gameObject.SetActive(true);
@@ -112,7 +112,7 @@ public class FinalPositionScript : MonoBehaviour
     /// </summary>
     void OnTriggerExit(Collider other)
     {
-        if (other.GetComponent<Collider>().tag.Equals("Player"))
+        if (other.tag.Equals("Player"))
         {
             isInParkingPosition = false;
             parkingImage.fillAmount = 0f;

@@ -161,13 +161,13 @@ public class ParkingPositionScript : MonoBehaviour {
         objectivetext.GetComponent<Text>().text = "Transport Wheat \n to Godown";
         leveltext.SetActive(false);
         truck.GetComponent<Rigidbody>().isKinematic=false;
-        backtrailor1freezepos.GetComponent<Rigidbody>().isKinematic = false;
+        backtrailor1freezepos.isKinematic = false;
         truck2.GetComponent<Rigidbody>().isKinematic=false;
-        backtrailor2freezepos.GetComponent<Rigidbody>().isKinematic = false;
+        backtrailor2freezepos.isKinematic = false;
         truck3.GetComponent<Rigidbody>().isKinematic = false;
-        backtrailor3freezepos.GetComponent<Rigidbody>().isKinematic = false;
+        backtrailor3freezepos.isKinematic = false;
         truck4.GetComponent<Rigidbody>().isKinematic = false;
-        backtrailor4freezepos.GetComponent<Rigidbody>().isKinematic = false;
+        backtrailor4freezepos.isKinematic = false;
        
         milkfillbg.SetActive(false);
         finalparkingpostion.SetActive(true);
@@ -249,7 +249,7 @@ public class ParkingPositionScript : MonoBehaviour {
    
     private void OnTriggerEnter(Collider other)
     {
-        if(other.GetComponent<Collider>().tag.Equals("Player"))
+        if(other.tag.Equals("Player"))
         {
             isInParkingPosition = true;
             parkingImage.gameObject.SetActive(true);
@@ -258,7 +258,7 @@ public class ParkingPositionScript : MonoBehaviour {
 
     private void OnTriggerExit(Collider other)
     {
-        if (other.GetComponent<Collider>().tag.Equals("Player"))
+        if (other.tag.Equals("Player"))
         {
             isInParkingPosition = false;
             parkingImage.fillAmount = 0;

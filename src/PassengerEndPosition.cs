@@ -13,7 +13,7 @@ public class PassengerEndPosition : MonoBehaviour {
 	}
     private void OnTriggerEnter(Collider other)
     {
-        if (other.GetComponent<Collider>().tag.Equals("passengers"))
+        if (other.tag.Equals("passengers"))
         {
             ParkingPositionScript.PassengerCount += 1;
             other.gameObject.SetActive(false);

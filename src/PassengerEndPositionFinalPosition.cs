@@ -13,7 +13,7 @@ public class PassengerEndPositionFinalPosition : MonoBehaviour {
 	}
     private void OnTriggerEnter(Collider other)
     {
-        if (other.GetComponent<Collider>().tag.Equals("passengers"))
+        if (other.tag.Equals("passengers"))
         {
             FinalPositionScript.PassengerCount += 1;
             other.gameObject.SetActive(false);

@@ -50,7 +50,7 @@ public class ReachedParkingScript : MonoBehaviour {
 
     private void OnTriggerEnter(Collider other)
     {
-        if (other.GetComponent<Collider>().tag.Equals("Truck"))
+        if (other.tag.Equals("Truck"))
         {
             Bus = other.transform.parent.parent.gameObject;
             barbg.SetActive(true);
@@ -60,7 +60,7 @@ public class ReachedParkingScript : MonoBehaviour {
     }
     private void OnTriggerExit(Collider other)
     {
-        if (other.GetComponent<Collider>().tag.Equals("Truck"))
+        if (other.tag.Equals("Truck"))
         {
             barbg.SetActive(false);
             barfill.fillAmount = 0;
