@@ -48,11 +48,11 @@ public class FinalPositionScript : MonoBehaviour
         // running again every frame.
         if (PassengerCount == 3 && !isPassengerIsInTheBus)
         {
-            DriveBusAgain();
+            CompleteLevel();
         }
     }
 
-    void DriveBusAgain()
+    void CompleteLevel()
     {
         isPassengerIsInTheBus = true;
         FindObjectOfType<GameplayScript>().ShowGameComplete();

@@ -21,12 +21,12 @@ public class GameOverScript : MonoBehaviour
             levelFailPrice[i] = 0;
         }
        
-        // GetFuelText must run before GetDistanceText, which reads the fuel this fail added.
+        // AddFuelUsed must run before AddDistanceCovered, which reads the fuel this fail added.
         GetLevelFailPrice();
-        GetFuelText();
-        GetDistanceText();
+        AddFuelUsed();
+        AddDistanceCovered();
     }
-    void GetDistanceText()
+    void AddDistanceCovered()
     {
         // Distance added is twenty times the fuel this fail added, e.g. 7 adds 140.
         int DistanceUsed = FuelAdded * 20;
@@ -35,7 +35,7 @@ public class GameOverScript : MonoBehaviour
         PlayerPrefs.SetInt("DistanceCoverd", DistanceCoverd);
 
     }
-    void GetFuelText()
+    void AddFuelUsed()
     {
         // The int overload of Random.Range excludes the upper bound, so each fail adds 1 to 19.
         FuelAdded = Random.Range(1, 20);

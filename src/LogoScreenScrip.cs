@@ -23,8 +23,8 @@ public class LogoScreenScrip : MonoBehaviour {
     {
         // A missing key reads as 0 and counts as the first visit. The flag is set so later taps go
         // straight to the main menu.
-        int isFitTime = PlayerPrefs.GetInt("FirstTimeLogoScreen");
-        if (isFitTime==0)
+        int logoScreenSeen = PlayerPrefs.GetInt("FirstTimeLogoScreen");
+        if (logoScreenSeen==0)
         {
             ProfileDialog.SetActive(true);
             CountineButton.SetActive(false);

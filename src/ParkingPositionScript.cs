@@ -238,13 +238,13 @@ public class ParkingPositionScript : MonoBehaviour {
     }
     public void DoorOpenButtonClicked()
     {
-        GameObject gameObject = transform.Find("Characters").gameObject;
-        gameObject.transform.GetChild(0).GetComponent<SWS.splineMove>().enabled = true;
-        gameObject.transform.GetChild(1).GetComponent<SWS.splineMove>().enabled = true;
-        gameObject.transform.GetChild(2).GetComponent<SWS.splineMove>().enabled = true;
-        gameObject.transform.GetChild(0).GetComponent<Animator>().SetBool("walk",true);
-        gameObject.transform.GetChild(1).GetComponent<Animator>().SetBool("walk", true);
-        gameObject.transform.GetChild(2).GetComponent<Animator>().SetBool("walk", true);
+        GameObject characters = transform.Find("Characters").gameObject;
+        characters.transform.GetChild(0).GetComponent<SWS.splineMove>().enabled = true;
+        characters.transform.GetChild(1).GetComponent<SWS.splineMove>().enabled = true;
+        characters.transform.GetChild(2).GetComponent<SWS.splineMove>().enabled = true;
+        characters.transform.GetChild(0).GetComponent<Animator>().SetBool("walk",true);
+        characters.transform.GetChild(1).GetComponent<Animator>().SetBool("walk", true);
+        characters.transform.GetChild(2).GetComponent<Animator>().SetBool("walk", true);
     }
    
     private void OnTriggerEnter(Collider other)
